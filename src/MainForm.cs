@@ -386,6 +386,8 @@ namespace Prototype2
             Graphics g = map.GetGraphics(x, y, z);
             // Joins the previous point to this one, so fast moves leave no gaps.
             g.DrawLine(p, mouseX, mouseY, e.X, e.Y);
+            p.Dispose();
+            g.Dispose();
             mouseX = e.X;
             mouseY = e.Y;
             panel1.Refresh();
